@@ -1,0 +1,52 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Editor controls for choosing a level to load. The load and save buttons stay disabled until a
+/// valid level is selected.
+/// </summary>
+public class LevelEditorSaveSystem : MonoBehaviour
+{
+    public Button buttonLoadChosenLevel;
+    public Button buttonSaveLevel;
+    public Text textfieldLevelIndexPrompt;
+    public Text textfieldLevelIndex;
+
+    private LevelSaveManager _levelsCurrentlyLoaded;
+    private string _currentLevelDimension;
+    private int _currentLevelIndex;
+
+    void Start()
+    {
+        textfieldLevelIndex.enabled = false;
+        buttonLoadChosenLevel.interactable = false;
+        buttonSaveLevel.interactable = false;
+    }
+
+    void LoadLevels()
+    {
+    }
+
+    public void buttonSaveLevelChanges()
+    {
+
+    }
+
+    public void UpdateDimensions(Dropdown dropdown)
+    {
+        // Keeps the dropdown's option text, such as a size label, as the current dimension.
+        _currentLevelDimension = dropdown.options[dropdown.value].text;
+        LoadLevels();
+    }
+
+    public void SelectLevel(Text t)
+    {
+        // The typed number counts from 1 while stored levels count from 0. A field that is not a
+        // number makes int.Parse throw.
+        _currentLevelIndex = (int.Parse(t.text) - 1);
+        if (_currentLevelIndex > -1 && _currentLevelIndex < _levelsCurrentlyLoaded.Levels.Count) //Makeshift way to know that a level can be loaded here, could be done much better
+        {
+            buttonLoadChosenLevel.interactable = true;
+        }
+    }
+}
