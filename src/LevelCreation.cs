@@ -223,7 +223,7 @@ public class LevelCreation : MonoBehaviour
 
         // A tile of any other type does not advance tileIndex, so the same tile is checked again
         // on the next call.
-        if (squareList[tileIndex].GetComponent<boardObject>().myType == boardObject.Type.Normal)
+        if (squareList[tileIndex].GetComponent<boardObject>().myType == boardObject.Type.Clear)
         {
             LeanTween.moveZ(squareList[tileIndex], 0, .5f).setEase(LeanTweenType.easeOutBack);
             tileIndex++;
@@ -282,7 +282,7 @@ public class LevelCreation : MonoBehaviour
         int empty = 0;
         foreach (GameObject g in squareList)
         {
-            if (g.GetComponent<SquareScript>().currentState == SquareScript.State.Empty)
+            if (g.GetComponent<SquareScript>().currentState == SquareScript.State.Clear)
             {
                 empty++;
             }
@@ -451,7 +451,7 @@ public class LevelCreation : MonoBehaviour
                 {
                     if (j % 2 == 0)
                     {
-                        if (squareList[sqIndex].GetComponent<SquareScript>().currentState == SquareScript.State.Empty)
+                        if (squareList[sqIndex].GetComponent<SquareScript>().currentState == SquareScript.State.Clear)
                             row += "E";
                         // Filled squares are saved as E, so player progress is never stored in a
                         // layout.
@@ -463,7 +463,7 @@ public class LevelCreation : MonoBehaviour
                     }
                     else
                     {
-                        if (wallList[wallIndex].GetComponent<WallScript>().currentState == WallScript.State.Empty)
+                        if (wallList[wallIndex].GetComponent<WallScript>().currentState == WallScript.State.Clear)
                             row += ".";
                         if (wallList[wallIndex].GetComponent<WallScript>().currentState == WallScript.State.Filled)
                             row += ",";
@@ -478,7 +478,7 @@ public class LevelCreation : MonoBehaviour
                 // for example ". , . . ." when n=5.
                 for (int j = 0; j < LevelManager.CurrentDimension; j++)
                 {
-                    if (wallList[wallIndex].GetComponent<WallScript>().currentState == WallScript.State.Empty)
+                    if (wallList[wallIndex].GetComponent<WallScript>().currentState == WallScript.State.Clear)
                         row += ".";
                     if (wallList[wallIndex].GetComponent<WallScript>().currentState == WallScript.State.Filled)
                         row += ",";

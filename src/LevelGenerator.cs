@@ -71,7 +71,7 @@ public class LevelGenerator : MonoBehaviour {
             {
                 clearBadWalls(g);
             }
-            else if(g.GetComponent<SquareScript>().currentState == SquareScript.State.Empty)
+            else if(g.GetComponent<SquareScript>().currentState == SquareScript.State.Clear)
             {
                 clearEnclosures(g);
             }
@@ -135,7 +135,7 @@ public class LevelGenerator : MonoBehaviour {
 
         foreach(GameObject g in list)
         {
-            if(g.GetComponent<WallScript>().currentState == WallScript.State.Empty)
+            if(g.GetComponent<WallScript>().currentState == WallScript.State.Clear)
             {
                 return;
             }
