@@ -45,6 +45,18 @@ namespace UnityEngine {
 
 		public static void AddScene(string name, Action build) { scenes.Add((name, build)); }
 
+		// Drops every object, scene and pending call, for a host that starts the game again.
+		public static void Reset() {
+			foreach (GameObject g in live) { g.destroyed = true; g.components.ForEach(c => c.destroyed = true); }
+			live.Clear(); routines.Clear(); invokes.Clear(); destroyQueue.Clear(); scenes.Clear(); waking.Clear();
+			loading = null;
+			activeScene = "";
+			activeIndex = -1;
+			Time.time = 0;
+			Exceptions = 0;
+			Input.EndFrame();
+		}
+
 		public static void Seed(int seed) { Random.rng = new System.Random(seed); }
 
 		public static void LoadScene(string name) {

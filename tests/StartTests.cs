@@ -1,0 +1,13 @@
+using System.IO;
+using Xunit;
+
+public class StartTests {
+	[Fact]
+	public void PreloadGoesOnToTheTitleAndCreatesTheSaveFile() {
+		using var play = new Play();
+		string shown = play.Run("wait 0.2\nshow\n");
+		Assert.True(shown.StartsWith("scene title"), shown);
+		Assert.True(File.Exists(Path.Combine(play.Save, "rookfall.save")));
+		Assert.Equal(0, UnityEngine.Engine.Exceptions);
+	}
+}
