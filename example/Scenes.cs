@@ -6,7 +6,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-public static class Scenes {
+public static partial class Scenes {
 	static readonly Color dark = new Color(0.2f, 0.2f, 0.2f), light = new Color(0.9f, 0.9f, 0.9f), grey = new Color(0.5f, 0.5f, 0.5f);
 
 	// Build order: 0 preload, 1 title, 2 levelSelect3D, 3 level.
@@ -50,22 +50,6 @@ public static class Scenes {
 		LevelManager lm = g.GetComponent<LevelManager>();
 		lm.setLevelsPerRow = 10;
 		lm.setNextRowRequirement = 0.01f;
-	}
-
-	static void Title() {
-		MainCamera(new Vector3(0, 0, -10), Quaternion.identity);
-		Transform canvas = UI("Canvas", null, typeof(Canvas)).transform;
-		Make("LevelManager", null, typeof(LevelManager)).GetComponent<LevelManager>().heartsDisplay = Label("Hearts", canvas, "0");
-		TitleScreenButtons sizes = UI("SizeButtons", canvas, typeof(TitleScreenButtons)).GetComponent<TitleScreenButtons>();
-		GameObject five = Bounce("5x5", canvas, "5x5"), six = Bounce("6x6", canvas, "6x6"), seven = Bounce("7x7", canvas, "7x7");
-		sizes.button5x5 = five.GetComponent<bounceButton>();
-		sizes.button6x6 = six.GetComponent<bounceButton>();
-		sizes.button7x7 = seven.GetComponent<bounceButton>();
-		sizes.text5x5 = five.transform.GetChild(0).GetComponent<Text>();
-		sizes.text6x6 = six.transform.GetChild(0).GetComponent<Text>();
-		sizes.text7x7 = seven.transform.GetChild(0).GetComponent<Text>();
-		sizes.colorTextEnabled = Color.white;
-		sizes.colorTextDisabled = grey;
 	}
 
 	static void LevelSelect() {
