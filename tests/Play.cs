@@ -15,7 +15,7 @@ public sealed class Play : IDisposable {
 
 	// Level files of the given sizes, each with blank boards 0 to count (a blank board is won by a
 	// spiral from a corner).
-	public Play(int count = 10, params string[][] layouts) {
+	public Play(int count = 10) {
 		string root = Path.Combine(Path.GetTempPath(), "rook-tests", Guid.NewGuid().ToString("N"));
 		Data = Path.Combine(root, "data");
 		Save = Path.Combine(root, "save");
