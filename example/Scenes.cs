@@ -9,12 +9,13 @@ using UnityEngine.UI;
 public static partial class Scenes {
 	static readonly Color dark = new Color(0.2f, 0.2f, 0.2f), light = new Color(0.9f, 0.9f, 0.9f), grey = new Color(0.5f, 0.5f, 0.5f);
 
-	// Build order: 0 preload, 1 title, 2 levelSelect3D, 3 level.
+	// Build order: 0 preload, 1 title, 2 levelSelect3D, 3 level, 4 editor.
 	public static void Register() {
 		Engine.AddScene("preload", Preload);
 		Engine.AddScene("title", Title);
 		Engine.AddScene("levelSelect3D", LevelSelect);
 		Engine.AddScene("level", Level);
+		Engine.AddScene("editor", Editor);
 	}
 
 	static GameObject Make(string name, Transform parent, params Type[] types) {
@@ -105,7 +106,14 @@ public static partial class Scenes {
 
 	static void Level() {
 		Camera cam = MainCamera(new Vector3(2f, -10.6f, -10f), Quaternion.Euler(-41f, 0, 0));
-		GameObject game = Make("Game", null, typeof(GameScript), typeof(SwipeScript), typeof(LevelCreation), typeof(LevelManager), typeof(HeartTimer));
+		LevelCreation creation = Game(cam, typeof(HeartTimer)).GetComponent<LevelCreation>();
+		creation.square = Tile(typeof(MeshRenderer), typeof(boardObject));
+		creation.wall = Wall(typeof(MeshRenderer), typeof(boardObject));
+	}
+
+	// The object "Game" with the parts of a board scene that GameScript and LevelCreation use.
+	static GameObject Game(Camera cam, params Type[] more) {
+		GameObject game = Make("Game", null, new[] { typeof(GameScript), typeof(SwipeScript), typeof(LevelCreation), typeof(LevelManager) }.Concat(more).ToArray());
 		GameScript play = game.GetComponent<GameScript>();
 		LevelCreation creation = game.GetComponent<LevelCreation>();
 
@@ -140,16 +148,23 @@ public static partial class Scenes {
 		creation.blackTile = Mat("blackTile");
 		creation.white1 = Particles("White1"); creation.white2 = Particles("White2"); creation.white3 = Particles("White3");
 		creation.black1 = Particles("Black1"); creation.black2 = Particles("Black2"); creation.black3 = Particles("Black3");
+		return game;
+	}
 
-		GameObject square = Engine.Prefab(Make("Square", null, typeof(MeshRenderer), typeof(BoxCollider), typeof(boardObject)));
+	static GameObject Tile(params Type[] types) {
+		GameObject square = Make("Square", null, new[] { typeof(BoxCollider) }.Concat(types).ToArray());
 		square.tag = "Square";
 		square.GetComponent<BoxCollider>().size = new Vector3(0.9f, 0.9f, 0.2f);
-		creation.square = square;
-		GameObject wall = Make("Wall", null, typeof(MeshRenderer), typeof(BoxCollider), typeof(boardObject));
+		return Engine.Prefab(square);
+	}
+
+	// A wall with its model as child 0, hidden until the wall stands.
+	static GameObject Wall(params Type[] types) {
+		GameObject wall = Make("Wall", null, new[] { typeof(BoxCollider) }.Concat(types).ToArray());
 		wall.tag = "Wall";
 		wall.GetComponent<BoxCollider>().size = new Vector3(0.1f, 0.9f, 0.3f);
 		Make("WallModel", wall.transform, typeof(MeshRenderer)).GetComponent<MeshRenderer>().enabled = false;
-		creation.wall = Engine.Prefab(wall);
+		return Engine.Prefab(wall);
 	}
 
 	static ParticleSystem Particles(string name) { return Make(name, null, typeof(ParticleSystem)).GetComponent<ParticleSystem>(); }

@@ -185,6 +185,8 @@ public class GameScript : MonoBehaviour {
         seed = true;
         foreach (GameObject obj in GetComponent<LevelCreation>().squareList) {
             obj.GetComponent<boardObject>().myType = boardObject.Type.Clear;
+            obj.GetComponent<SquareScript>().currentState = SquareScript.State.Clear;
+            obj.GetComponent<SpriteRenderer>().color = Color.white;
         }
         foreach (GameObject wall in GetComponent<LevelCreation>().wallList) {
             wall.GetComponent<SpriteRenderer>().color = Color.white;

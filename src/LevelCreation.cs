@@ -439,6 +439,7 @@ public class LevelCreation : MonoBehaviour
         int wallIndex = 0;
         
         Level l = new Level();
+        l.Dimension = LevelManager.CurrentDimension + "X" + LevelManager.CurrentDimension;
 
         for (int i = 0; i < length; i++)
         {

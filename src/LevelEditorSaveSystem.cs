@@ -25,6 +25,7 @@ public class LevelEditorSaveSystem : MonoBehaviour
 
     void LoadLevels()
     {
+        _levelsCurrentlyLoaded = LevelSaveManager.LoadGameLevels("Levels-" + _currentLevelDimension + "x" + _currentLevelDimension);
     }
 
     public void buttonSaveLevelChanges()

@@ -29,6 +29,7 @@ public class LevelGenerator : MonoBehaviour {
         // excludes the upper bound.
         maxObjects = Random.Range(LevelManager.CurrentDimension, gameObject.GetComponent<LevelCreation>().squareList.Count * 2);
 
+        objectsList.Clear();
         foreach(GameObject g in gameObject.GetComponent<LevelCreation>().squareList)
         {
             objectsList.Add(g);
@@ -80,29 +81,28 @@ public class LevelGenerator : MonoBehaviour {
 
     /// <summary>
     /// Clears every wall one spacing away from a static square in any of the four directions.
-    /// Positions are compared with Vector3 ==, so they must match the square's position, including
-    /// z.
+    /// A wall is found by its x and y, since clear walls stay above the settled squares.
     /// </summary>
     void clearBadWalls( GameObject square)
     {
         foreach(GameObject g in gameObject.GetComponent<LevelCreation>().wallList)
         {
-            if (g.transform.position == new Vector3(square.transform.position.x + .7f, square.transform.position.y, square.transform.position.z))
+            if ((Vector2)g.transform.position == new Vector2(square.transform.position.x + .5f, square.transform.position.y))
             {
                 g.GetComponent<WallScript>().currentState = WallScript.State.Clear;
                 g.GetComponent<SpriteRenderer>().color = Color.white;
             }
-            if (g.transform.position == new Vector3(square.transform.position.x - .7f, square.transform.position.y, square.transform.position.z))
+            if ((Vector2)g.transform.position == new Vector2(square.transform.position.x - .5f, square.transform.position.y))
             {
                 g.GetComponent<WallScript>().currentState = WallScript.State.Clear;
                 g.GetComponent<SpriteRenderer>().color = Color.white;
             }
-            if (g.transform.position == new Vector3(square.transform.position.x, square.transform.position.y + .7f, square.transform.position.z))
+            if ((Vector2)g.transform.position == new Vector2(square.transform.position.x, square.transform.position.y + .5f))
             {
                 g.GetComponent<WallScript>().currentState = WallScript.State.Clear;
                 g.GetComponent<SpriteRenderer>().color = Color.white;
             }
-            if (g.transform.position == new Vector3(square.transform.position.x, square.transform.position.y - .7f, square.transform.position.z))
+            if ((Vector2)g.transform.position == new Vector2(square.transform.position.x, square.transform.position.y - .5f))
             {
                 g.GetComponent<WallScript>().currentState = WallScript.State.Clear;
                 g.GetComponent<SpriteRenderer>().color = Color.white;
@@ -115,19 +115,19 @@ public class LevelGenerator : MonoBehaviour {
         List<GameObject> list = new List<GameObject>();
         foreach (GameObject g in gameObject.GetComponent<LevelCreation>().wallList)
         {
-            if (g.transform.position == new Vector3(square.transform.position.x + .7f, square.transform.position.y, square.transform.position.z))
+            if ((Vector2)g.transform.position == new Vector2(square.transform.position.x + .5f, square.transform.position.y))
             {
                 list.Add(g);
             }
-            if (g.transform.position == new Vector3(square.transform.position.x - .7f, square.transform.position.y, square.transform.position.z))
+            if ((Vector2)g.transform.position == new Vector2(square.transform.position.x - .5f, square.transform.position.y))
             {
                 list.Add(g);
             }
-            if (g.transform.position == new Vector3(square.transform.position.x, square.transform.position.y + .7f, square.transform.position.z))
+            if ((Vector2)g.transform.position == new Vector2(square.transform.position.x, square.transform.position.y + .5f))
             {
                 list.Add(g);
             }
-            if (g.transform.position == new Vector3(square.transform.position.x, square.transform.position.y - .7f, square.transform.position.z))
+            if ((Vector2)g.transform.position == new Vector2(square.transform.position.x, square.transform.position.y - .5f))
             {
                 list.Add(g);
             }

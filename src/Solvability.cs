@@ -99,8 +99,9 @@ public class Solvability : MonoBehaviour {
     }
 
     /// <summary>
-    /// Neighbour squares sit 1.4 units apart, with a wall 0.7 units between them. A move needs both
-    /// the wall and the square to be Clear, and an exact match of Vector3 positions.
+    /// Neighbour squares sit 1 unit apart, as createLevel lays them, with a wall 0.5 units between
+    /// them. A move needs both the wall and the square to be Clear; a wall is found by its x and y,
+    /// since clear walls stay above the settled squares.
     /// </summary>
     bool checkPath(GameObject source, string direction)
     {
@@ -109,11 +110,11 @@ public class Solvability : MonoBehaviour {
         {
             foreach (GameObject square in GetComponent<LevelCreation>().squareList)
             {
-                if (square.transform.position == new Vector3(source.transform.position.x + 1.4f, source.transform.position.y, source.transform.position.z))
+                if (square.transform.position == new Vector3(source.transform.position.x + 1f, source.transform.position.y, source.transform.position.z))
                 {
                     foreach (GameObject wall in GetComponent<LevelCreation>().wallList)
                     {
-                        if (wall.transform.position == new Vector3(source.transform.position.x + 0.7f, source.transform.position.y, source.transform.position.z) && square.GetComponent<SquareScript>().currentState == SquareScript.State.Clear && wall.GetComponent<WallScript>().currentState == WallScript.State.Clear)
+                        if ((Vector2)wall.transform.position == new Vector2(source.transform.position.x + 0.5f, source.transform.position.y) && square.GetComponent<SquareScript>().currentState == SquareScript.State.Clear && wall.GetComponent<WallScript>().currentState == WallScript.State.Clear)
                         {
                             return true;
                         }
@@ -128,11 +129,11 @@ public class Solvability : MonoBehaviour {
         {
             foreach (GameObject square in GetComponent<LevelCreation>().squareList)
             {
-                if (square.transform.position == new Vector3(source.transform.position.x - 1.4f, source.transform.position.y, source.transform.position.z))
+                if (square.transform.position == new Vector3(source.transform.position.x - 1f, source.transform.position.y, source.transform.position.z))
                 {
                     foreach (GameObject wall in GetComponent<LevelCreation>().wallList)
                     {
-                        if (wall.transform.position == new Vector3(source.transform.position.x - 0.7f, source.transform.position.y, source.transform.position.z) && wall.GetComponent<WallScript>().currentState == WallScript.State.Clear && square.GetComponent<SquareScript>().currentState == SquareScript.State.Clear)
+                        if ((Vector2)wall.transform.position == new Vector2(source.transform.position.x - 0.5f, source.transform.position.y) && wall.GetComponent<WallScript>().currentState == WallScript.State.Clear && square.GetComponent<SquareScript>().currentState == SquareScript.State.Clear)
                         {
                             return true;
                         }
@@ -147,11 +148,11 @@ public class Solvability : MonoBehaviour {
         {
             foreach (GameObject square in GetComponent<LevelCreation>().squareList)
             {
-                if (square.transform.position == new Vector3(source.transform.position.x, source.transform.position.y + 1.4f, source.transform.position.z))
+                if (square.transform.position == new Vector3(source.transform.position.x, source.transform.position.y + 1f, source.transform.position.z))
                 {
                     foreach (GameObject wall in GetComponent<LevelCreation>().wallList)
                     {
-                        if (wall.transform.position == new Vector3(source.transform.position.x, source.transform.position.y + 0.7f, source.transform.position.z) && wall.GetComponent<WallScript>().currentState == WallScript.State.Clear && square.GetComponent<SquareScript>().currentState == SquareScript.State.Clear)
+                        if ((Vector2)wall.transform.position == new Vector2(source.transform.position.x, source.transform.position.y + 0.5f) && wall.GetComponent<WallScript>().currentState == WallScript.State.Clear && square.GetComponent<SquareScript>().currentState == SquareScript.State.Clear)
                         {
                             return true;
                         }
@@ -166,11 +167,11 @@ public class Solvability : MonoBehaviour {
         {
             foreach (GameObject square in GetComponent<LevelCreation>().squareList)
             {
-                if (square.transform.position == new Vector3(source.transform.position.x, source.transform.position.y - 1.4f, source.transform.position.z))
+                if (square.transform.position == new Vector3(source.transform.position.x, source.transform.position.y - 1f, source.transform.position.z))
                 {
                     foreach (GameObject wall in GetComponent<LevelCreation>().wallList)
                     {
-                        if (wall.transform.position == new Vector3(source.transform.position.x, source.transform.position.y - 0.7f, source.transform.position.z) && wall.GetComponent<WallScript>().currentState == WallScript.State.Clear && square.GetComponent<SquareScript>().currentState == SquareScript.State.Clear)
+                        if ((Vector2)wall.transform.position == new Vector2(source.transform.position.x, source.transform.position.y - 0.5f) && wall.GetComponent<WallScript>().currentState == WallScript.State.Clear && square.GetComponent<SquareScript>().currentState == SquareScript.State.Clear)
                         {
                             return true;
                         }
@@ -203,11 +204,11 @@ public class Solvability : MonoBehaviour {
     {
         foreach (GameObject square in GetComponent<LevelCreation>().squareList)
         {
-            if (square.transform.position == new Vector3(source.transform.position.x + 1.4f, source.transform.position.y, source.transform.position.z))
+            if (square.transform.position == new Vector3(source.transform.position.x + 1f, source.transform.position.y, source.transform.position.z))
             {
                 foreach (GameObject wall in GetComponent<LevelCreation>().wallList)
                 {
-                    if (wall.transform.position == new Vector3(source.transform.position.x + 0.7f, source.transform.position.y, source.transform.position.z) && square.GetComponent<SquareScript>().currentState == SquareScript.State.Clear && wall.GetComponent<WallScript>().currentState == WallScript.State.Clear)
+                    if ((Vector2)wall.transform.position == new Vector2(source.transform.position.x + 0.5f, source.transform.position.y) && square.GetComponent<SquareScript>().currentState == SquareScript.State.Clear && wall.GetComponent<WallScript>().currentState == WallScript.State.Clear)
                     {
                         square.GetComponent<SquareScript>().currentState = SquareScript.State.Filled;
                         moveRight(square);
@@ -224,11 +225,11 @@ public class Solvability : MonoBehaviour {
     {
         foreach (GameObject square in GetComponent<LevelCreation>().squareList)
         {
-            if (square.transform.position == new Vector3(source.transform.position.x - 1.4f, source.transform.position.y, source.transform.position.z))
+            if (square.transform.position == new Vector3(source.transform.position.x - 1f, source.transform.position.y, source.transform.position.z))
             {
                 foreach (GameObject wall in GetComponent<LevelCreation>().wallList)
                 {
-                    if (wall.transform.position == new Vector3(source.transform.position.x - 0.7f, source.transform.position.y, source.transform.position.z) && square.GetComponent<SquareScript>().currentState == SquareScript.State.Clear && wall.GetComponent<WallScript>().currentState == WallScript.State.Clear)
+                    if ((Vector2)wall.transform.position == new Vector2(source.transform.position.x - 0.5f, source.transform.position.y) && square.GetComponent<SquareScript>().currentState == SquareScript.State.Clear && wall.GetComponent<WallScript>().currentState == WallScript.State.Clear)
                     {
                         square.GetComponent<SquareScript>().currentState = SquareScript.State.Filled;
                         moveLeft(square);
@@ -245,11 +246,11 @@ public class Solvability : MonoBehaviour {
     {
         foreach (GameObject square in GetComponent<LevelCreation>().squareList)
         {
-            if (square.transform.position == new Vector3(source.transform.position.x, source.transform.position.y + 1.4f, source.transform.position.z))
+            if (square.transform.position == new Vector3(source.transform.position.x, source.transform.position.y + 1f, source.transform.position.z))
             {
                 foreach (GameObject wall in GetComponent<LevelCreation>().wallList)
                 {
-                    if (wall.transform.position == new Vector3(source.transform.position.x, source.transform.position.y + 0.7f, source.transform.position.z) && square.GetComponent<SquareScript>().currentState == SquareScript.State.Clear && wall.GetComponent<WallScript>().currentState == WallScript.State.Clear)
+                    if ((Vector2)wall.transform.position == new Vector2(source.transform.position.x, source.transform.position.y + 0.5f) && square.GetComponent<SquareScript>().currentState == SquareScript.State.Clear && wall.GetComponent<WallScript>().currentState == WallScript.State.Clear)
                     {
                         square.GetComponent<SquareScript>().currentState = SquareScript.State.Filled;
                         moveUp(square);
@@ -266,11 +267,11 @@ public class Solvability : MonoBehaviour {
     {
         foreach (GameObject square in GetComponent<LevelCreation>().squareList)
         {
-            if (square.transform.position == new Vector3(source.transform.position.x, source.transform.position.y - 1.4f, source.transform.position.z))
+            if (square.transform.position == new Vector3(source.transform.position.x, source.transform.position.y - 1f, source.transform.position.z))
             {
                 foreach (GameObject wall in GetComponent<LevelCreation>().wallList)
                 {
-                    if (wall.transform.position == new Vector3(source.transform.position.x, source.transform.position.y - 0.7f, source.transform.position.z) && square.GetComponent<SquareScript>().currentState == SquareScript.State.Clear && wall.GetComponent<WallScript>().currentState == WallScript.State.Clear)
+                    if ((Vector2)wall.transform.position == new Vector2(source.transform.position.x, source.transform.position.y - 0.5f) && square.GetComponent<SquareScript>().currentState == SquareScript.State.Clear && wall.GetComponent<WallScript>().currentState == WallScript.State.Clear)
                     {
                         square.GetComponent<SquareScript>().currentState = SquareScript.State.Filled;
                         moveDown(square);

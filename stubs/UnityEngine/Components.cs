@@ -35,9 +35,12 @@ namespace UnityEngine {
 	}
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		bool playing;
+		float end;
+		// A clip stops when its length has passed since Play; a source without a clip plays on.
+		public bool isPlaying { get { return playing && (clip == null || Time.time < end); } }
+		public void Play() { playing = true; end = Time.time + (clip == null ? 0f : clip.length); }
+		public void Stop() { playing = false; }
 	}
 
 	public class ParticleSystem : Component {

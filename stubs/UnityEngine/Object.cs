@@ -152,7 +152,8 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(Type type) {
-			return components.FirstOrDefault(c => type.IsInstanceOfType(c));
+			foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
+			return null;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type) {
