@@ -1,7 +1,6 @@
 // The example's title scene: the size buttons and the title's other parts, wired as the scripts
 // expect; art and sound are blank placeholders.
 using UnityEngine;
-using System.Linq;
 using UnityEngine.UI;
 
 public static partial class Scenes {
@@ -62,14 +61,14 @@ public static partial class Scenes {
 		TitleScreen survey = TitleButton("Survey", canvas, "survey").gameObject.AddComponent<TitleScreen>();
 		survey.GetComponent<Button>().onClick.AddListener(() => survey.TakeTheSurvey());
 		ResetDemoProgress reset = TitleButton("ResetDemo", canvas, "reset demo").gameObject.AddComponent<ResetDemoProgress>();
-		reset.GetComponent<Button>().onClick.AddListener(() => { });
+		reset.GetComponent<Button>().onClick.AddListener(() => reset.Reset());
 
 		Image fader = UI("Fader", canvas, typeof(Image), typeof(faderScript)).GetComponent<Image>();
 		fader.color = Color.black;
 		fader.raycastTarget = false;
 
 		// Music: three placeholder clips of 3, 4 and 5 seconds, kept across scene loads.
-		GameObject music = Make("Music", null, typeof(MusicController));
+		GameObject music = Make("Music", null, typeof(MusicController), typeof(DontDestroyOnLoad));
 		MusicController player = music.GetComponent<MusicController>();
 		for (int i = 0; i < 3; i++) {
 			AudioSource song = Audio("Song" + (i + 1));
@@ -121,7 +120,7 @@ public static partial class Scenes {
 		rewards.colorsRewarded = new[] { new Color(1, 0, 0), new Color(1, 0.5f, 0), new Color(1, 1, 0), new Color(0, 1, 0),
 			new Color(0, 0, 1), new Color(0.3f, 0, 0.5f), grey };
 		rewards.textHeart = Label("RewardHearts", UI("RewardHeart", rewards.transform, typeof(Image)).transform, "0");
-		rewards.intervalReward = 0.5f; rewards.colorsRewarded = rewards.colorsRewarded.Take(6).ToArray();
+		rewards.intervalReward = 0.5f;
 	}
 
 	// Five slides, their four animators and the Previous and Next buttons.

@@ -118,23 +118,4 @@ public class TitleTests {
 		Assert.True(Live<AudioSource>("Song2").isPlaying);
 		Assert.Equal(0, Engine.Exceptions);
 	}
-
-	[Fact]
-	public void Scratch() {
-		using var play = new Play();
-		play.Run("wait 0.2\n");
-		var bg = GameObject.Find("Background").transform;
-		int n0 = bg.childCount;
-		var p0 = bg.GetChild(0).position;
-		var r0 = GameObject.Find("TitleRook").transform.position;
-		var q0 = GameObject.Find("TitleRook").transform.rotation;
-		play.Run("wait 20\n");
-		bg = GameObject.Find("Background").transform;
-		Console.WriteLine($"trails {n0} -> {bg.childCount}; first at {p0}; now {bg.GetChild(0).position}");
-		Console.WriteLine($"rook {r0} -> {GameObject.Find("TitleRook").transform.position} rot {GameObject.Find("TitleRook").transform.rotation.eulerAngles}");
-		Console.WriteLine($"sparkle {GameObject.Find("RookSparkle").transform.position} tile {GameObject.Find("TitleTile").transform.rotation.eulerAngles} logo {GameObject.Find("Logo").transform.localRotation.eulerAngles} fader {GameObject.Find("Fader").GetComponent<Image>().crossFadeAlpha} aspect {Camera.main.aspect}");
-		float minx = 99, maxx = -99, miny = 99, maxy = -99;
-		for (int i = 0; i < bg.childCount; i++) { var p = bg.GetChild(i).position; minx = Math.Min(minx, p.x); maxx = Math.Max(maxx, p.x); miny = Math.Min(miny, p.y); maxy = Math.Max(maxy, p.y); }
-		Console.WriteLine($"x {minx}..{maxx} y {miny}..{maxy} exc {Engine.Exceptions}");
-	}
 }
