@@ -196,13 +196,13 @@ public class LevelManager : MonoBehaviour
             {
                 CurrentIndex = 0;
             }
-            // This makes at most LoadedGameLevelCount - 1 steps, wrapping to 1 at the last level
-            // or at the end of the unlocked rows; with 3 unlocked rows of 10 it wraps after 29.
+            // This makes at most LoadedGameLevelCount - 1 steps, wrapping to 1 past the last level
+            // or past the end of the unlocked rows; with 3 unlocked rows of 10 it wraps after 30.
             for (int i = 0; i < LoadedGameLevelCount - 1; i++)
             {
                 CurrentIndex++;
-                if (CurrentIndex == LoadedGameLevelCount ||
-                   CurrentIndex == TotalRowsAvailable * levelsPerRow)
+                if (CurrentIndex > LoadedGameLevelCount ||
+                   CurrentIndex > TotalRowsAvailable * levelsPerRow)
                 {
                     CurrentIndex = 1;
                 }
@@ -237,11 +237,11 @@ public class LevelManager : MonoBehaviour
                 for (int i = 1; i < LoadedGameLevelCount + 1; i++)
                 {
                     _completedLevels[i - 1] = false;
-                    // A level counts as completed if any saved entry has its Id, so duplicate save
-                    // entries still count it once.
+                    // A level counts as completed if any saved entry has its Id and Dimension, so
+                    // duplicate save entries still count it once.
                     foreach (CompletedLevel cl in SaveData.SavedData)
                     {
-                        if (cl.Id == LoadedGameLevels.Levels[i].Id)
+                        if (cl.Id == LoadedGameLevels.Levels[i].Id && cl.Dimension == LoadedGameLevels.Levels[i].Dimension)
                         {
                             _completedLevels[i - 1] = true;
                             TotalLevelsCompleted++;

@@ -1,6 +1,6 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class PlayTests {
@@ -72,7 +72,8 @@ public class PlayTests {
 	public void TheBoardFallsIntoPlaceAndOnlyTheFirstTapDropsTheRook() {
 		using var play = new Play();
 		string shown = play.Run(Level1 + "show\ntap 0 0\ntap 2 -2\nwait 0.5\nshow\n");
-		Assert.All(Board(shown.Substring(0, shown.LastIndexOf("scene"))), r => Assert.Contains(r, new[] { Blank, Gap }));
+		Assert.Equal(new[] { Blank, Gap, Blank, Gap, Blank, Gap, Blank, Gap, Blank }, Board(shown.Substring(0, shown.LastIndexOf("scene"))));
+		Assert.All(GameObject.FindGameObjectsWithTag("Square"), s => Assert.Equal(0f, s.transform.position.z));
 		Assert.Equal(new[] { "R o o o o", Gap, Blank }, Board(shown).Take(3));
 		Assert.Single(string.Concat(Board(shown)), c => c == 'R');
 		Assert.Equal(0, Engine.Exceptions);
@@ -109,12 +110,17 @@ public class PlayTests {
 	[Fact]
 	public void AFirstWinRecordsTheLevelAndEarnsAHeartARepeatWinDoesNot() {
 		using var play = new Play();
-		string shown = play.Run(Level1 + Spiral + "wait 2\nshow\nclick Reset\nwait 0.2\n" + Spiral + "wait 2\nshow\n");
+		string shown = play.Run(Level1 + Spiral + "wait 2\nshow\n");
 		Assert.Contains("Footer: level 1\nHearts: 1\n", shown);
 		Assert.DoesNotContain("Rank", shown);
+		SaveData.SaveDataLoad();
 		Assert.Equal(1, SaveData.PlayersProgress.HeartsEarned);
 		Assert.Equal(new[] { 1 }, SaveData.PlayersProgress.CompletedLevels.Select(l => l.Id));
-		Assert.Equal("1", GameObject.Find("Hearts").GetComponent<Text>().text);
+		shown = play.Run(Level1 + Spiral + "wait 2\nshow\n");
+		Assert.All(Board(shown), r => Assert.Equal(Gap, r));
+		Assert.Contains("Hearts: 1\n", shown);
+		Assert.Equal(1, SaveData.PlayersProgress.HeartsEarned);
+		Assert.Single(SaveData.PlayersProgress.CompletedLevels);
 		Assert.Equal(0, Engine.Exceptions);
 	}
 
@@ -145,10 +151,16 @@ public class PlayTests {
 	[Fact]
 	public void LeavingTheLevelSavesProgressForTheNextStart() {
 		using var play = new Play();
-		string shown = play.Run(Level1 + Spiral + "click LS\nwait 0.1\nshow\n");
-		Assert.Contains("scene levelSelect3D", shown);
-		shown = play.Run("wait 0.2\nshow\nclick 6x6\nwait 0.1\nshow\n");
-		Assert.Contains("scene title\nHearts: 1\n", shown);
+		play.Run(Level1 + Spiral);
+		// A change that only the save on leaving writes; then LS is clicked as the example clicks.
+		SaveData.PlayersProgress.UpdateHeartsEarned(1);
+		GameObject ls = GameObject.Find("LS");
+		Engine.Pointer(ls, Vector2.zero, true);
+		Engine.Pointer(ls, Vector2.zero, false);
+		for (int i = 0; i < 6; i++) Engine.Frame(Host.Step);
+		Assert.Equal("levelSelect3D", SceneManager.GetActiveScene().name);
+		string shown = play.Run("wait 0.2\nshow\nclick 6x6\nwait 0.1\nshow\n");
+		Assert.Contains("scene title\nHearts: 2\n", shown);
 		Assert.Contains("scene levelSelect3D\nHeader: 6 x 6", shown);
 		Assert.Equal(0, Engine.Exceptions);
 	}
