@@ -41,8 +41,8 @@ namespace UnityEngine {
 		}
 
 		public Vector3 position {
-			get { return _parent == null ? localPosition : _parent.TransformPoint(localPosition); }
-			set { localPosition = _parent == null ? value : _parent.InverseTransformPoint(value); }
+			get { return _parent is null ? localPosition : _parent.TransformPoint(localPosition); }
+			set { localPosition = _parent is null ? value : _parent.InverseTransformPoint(value); }
 		}
 		public Quaternion rotation {
 			get { return _parent == null ? localRotation : _parent.rotation * localRotation; }
@@ -59,10 +59,10 @@ namespace UnityEngine {
 
 		public Vector3 TransformPoint(Vector3 p) {
 			Vector3 local = localPosition + localRotation * Vector3.Scale(localScale, p);
-			return _parent == null ? local : _parent.TransformPoint(local);
+			return _parent is null ? local : _parent.TransformPoint(local);
 		}
 		public Vector3 InverseTransformPoint(Vector3 p) {
-			Vector3 local = _parent == null ? p : _parent.InverseTransformPoint(p);
+			Vector3 local = _parent is null ? p : _parent.InverseTransformPoint(p);
 			Vector3 v = Quaternion.Inverse(localRotation) * (local - localPosition);
 			return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
 		}
