@@ -29,7 +29,6 @@ namespace UnityEngine {
 		static int building;
 		static string loading;
 		internal static string activeScene = "";
-		internal static int activeIndex = -1;
 
 		// Where Resources/ is read from and where the save file goes.
 		public static string DataPath = Setting("GAME_DATA_PATH", "src");
@@ -51,13 +50,10 @@ namespace UnityEngine {
 			live.Clear(); routines.Clear(); invokes.Clear(); destroyQueue.Clear(); scenes.Clear(); waking.Clear();
 			loading = null;
 			activeScene = "";
-			activeIndex = -1;
 			Time.time = 0;
 			Exceptions = 0;
 			Input.EndFrame();
 		}
-
-		public static void Seed(int seed) { Random.rng = new System.Random(seed); }
 
 		public static void LoadScene(string name) {
 			if (!scenes.Any(s => s.name == name)) throw new ArgumentException("Scene '" + name + "' is not in the build");
@@ -114,9 +110,8 @@ namespace UnityEngine {
 			loading = null;
 			foreach (GameObject g in live.Where(g => g.transform.parent == null && !g.kept).ToList()) Kill(g);
 			activeScene = name;
-			activeIndex = scenes.FindIndex(s => s.name == name);
 			building++;
-			try { scenes[activeIndex].build(); } finally { building--; }
+			try { scenes.Find(s => s.name == name).build(); } finally { building--; }
 			foreach (GameObject g in waking.ToList()) Activate(g);
 			waking.Clear();
 		}
@@ -272,7 +267,6 @@ namespace UnityEngine {
 namespace UnityEngine.SceneManagement {
 	public struct Scene {
 		public string name { get; internal set; }
-		public int buildIndex { get; internal set; }
 		public bool isLoaded { get { return name != null; } }
 	}
 
@@ -280,6 +274,6 @@ namespace UnityEngine.SceneManagement {
 		// The scene changes at the end of the frame.
 		public static void LoadScene(string name) { Engine.LoadScene(name); }
 		public static void LoadScene(int index) { Engine.LoadScene(index); }
-		public static Scene GetActiveScene() { return new Scene { name = Engine.activeScene, buildIndex = Engine.activeIndex }; }
+		public static Scene GetActiveScene() { return new Scene { name = Engine.activeScene }; }
 	}
 }

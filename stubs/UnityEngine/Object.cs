@@ -41,9 +41,6 @@ namespace UnityEngine {
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
 			return (T)Clone(original, position, rotation);
 		}
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
-			return Clone(original, position, rotation);
-		}
 
 		static Object Clone(Object original, Vector3? position, Quaternion? rotation) {
 			GameObject src = original as GameObject ?? ((Component)original).gameObject;
