@@ -24,7 +24,7 @@ public static partial class Scenes {
 		sizes.colorTextDisabled = grey;
 
 		// The logo sways; the rook turns and drifts, its sparkle follows it, a tile spins by.
-		SinThis sway = Label("Logo", canvas, "rookfall").gameObject.AddComponent<SinThis>();
+		SinThis sway = Label("Logo", canvas, "rook puzzle").gameObject.AddComponent<SinThis>();
 		sway._Period = 1f;
 		sway._Angle = 10f;
 		GameObject rook = Make("TitleRook", null, typeof(MeshRenderer), typeof(rookTitle));
@@ -37,7 +37,7 @@ public static partial class Scenes {
 		GameObject creditsPanel = UI("CreditsPanel", canvas);
 		Transform creditsSlide = UI("CreditsSlide", creditsPanel.transform, typeof(Image)).transform;
 		creditsSlide.localPosition = new Vector3(0, 600, 0);
-		Label("CreditsText", creditsSlide, "rookfall, a tile-and-rook puzzle");
+		Label("CreditsText", creditsSlide, "a tile-and-rook puzzle");
 		creditsPanel.SetActive(false);
 		CreditsButton credits = TitleToggle("Credits", canvas, "credits").AddComponent<CreditsButton>();
 		credits.panel = creditsPanel;

@@ -84,7 +84,7 @@ public class SaveTests {
 	public void ProgressIsRecordedOnceClampedAndKeptAcrossLoads() {
 		using var folder = new Folder();
 		SaveData.SaveDataLoad();
-		Assert.True(File.Exists(Path.Combine(folder.Path, "rookfall.save")));
+		Assert.Single(Directory.GetFiles(folder.Path));
 		Assert.Equal(0, SaveData.Count);
 		SaveData.LevelCompletion(Play.Blank(5, 3));
 		SaveData.LevelCompletion(Play.Blank(5, 3));
@@ -107,7 +107,8 @@ public class SaveTests {
 	[Fact]
 	public void ASaveFileOfAnotherTypeIsRefused() {
 		using var folder = new Folder();
-		using (var s = File.Create(Path.Combine(folder.Path, "rookfall.save")))
+		SaveData.SaveDataLoad();
+		using (var s = File.Create(Directory.GetFiles(folder.Path)[0]))
 			new BinaryFormatter().Serialize(s, new List<string> { "x" });
 		Assert.Throws<SerializationException>(() => SaveData.SaveDataLoad());
 	}

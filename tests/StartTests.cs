@@ -7,7 +7,7 @@ public class StartTests {
 		using var play = new Play();
 		string shown = play.Run("wait 0.2\nshow\n");
 		Assert.True(shown.StartsWith("scene title"), shown);
-		Assert.True(File.Exists(Path.Combine(play.Save, "rookfall.save")));
+		Assert.Single(Directory.GetFiles(play.Save));
 		Assert.Equal(0, UnityEngine.Engine.Exceptions);
 	}
 }
