@@ -180,7 +180,7 @@ namespace UnityEngine {
 			if (mi == null) return;
 			Guard(() => mi.Invoke(m, null));
 		}
-		public static void Guard(Action a) {
+		internal static void Guard(Action a) {
 			try { a(); }
 			catch (Exception e) {
 				while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
