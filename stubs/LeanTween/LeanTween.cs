@@ -76,71 +76,39 @@ public static class LeanTween {
 
 	public static LTDescr moveX(GameObject go, float to, float time) {
 		Transform tr = go == null ? null : go.transform;
-		float from = 0f;
-		return Add(go, time, () => { from = tr.position.x; }, e => {
-			Vector3 p = tr.position;
-			tr.position = new Vector3(Lerp(from, to, e), p.y, p.z);
-		});
+		return Axis(go, 0, to, time, () => tr.position, v => tr.position = v);
 	}
 
 	public static LTDescr moveY(GameObject go, float to, float time) {
 		Transform tr = go == null ? null : go.transform;
-		float from = 0f;
-		return Add(go, time, () => { from = tr.position.y; }, e => {
-			Vector3 p = tr.position;
-			tr.position = new Vector3(p.x, Lerp(from, to, e), p.z);
-		});
+		return Axis(go, 1, to, time, () => tr.position, v => tr.position = v);
 	}
 
 	public static LTDescr moveZ(GameObject go, float to, float time) {
 		Transform tr = go == null ? null : go.transform;
-		float from = 0f;
-		return Add(go, time, () => { from = tr.position.z; }, e => {
-			Vector3 p = tr.position;
-			tr.position = new Vector3(p.x, p.y, Lerp(from, to, e));
-		});
+		return Axis(go, 2, to, time, () => tr.position, v => tr.position = v);
 	}
 
 	public static LTDescr moveX(RectTransform rect, float to, float time) {
-		float from = 0f;
-		return Add(OwnerOf(rect), time, () => { from = rect.localPosition.x; }, e => {
-			Vector3 p = rect.localPosition;
-			rect.localPosition = new Vector3(Lerp(from, to, e), p.y, p.z);
-		});
+		return Axis(OwnerOf(rect), 0, to, time, () => rect.localPosition, v => rect.localPosition = v);
 	}
 
 	public static LTDescr moveY(RectTransform rect, float to, float time) {
-		float from = 0f;
-		return Add(OwnerOf(rect), time, () => { from = rect.localPosition.y; }, e => {
-			Vector3 p = rect.localPosition;
-			rect.localPosition = new Vector3(p.x, Lerp(from, to, e), p.z);
-		});
+		return Axis(OwnerOf(rect), 1, to, time, () => rect.localPosition, v => rect.localPosition = v);
 	}
 
 	public static LTDescr moveZ(RectTransform rect, float to, float time) {
-		float from = 0f;
-		return Add(OwnerOf(rect), time, () => { from = rect.localPosition.z; }, e => {
-			Vector3 p = rect.localPosition;
-			rect.localPosition = new Vector3(p.x, p.y, Lerp(from, to, e));
-		});
+		return Axis(OwnerOf(rect), 2, to, time, () => rect.localPosition, v => rect.localPosition = v);
 	}
 
 	public static LTDescr moveLocalX(GameObject go, float to, float time) {
 		Transform tr = go == null ? null : go.transform;
-		float from = 0f;
-		return Add(go, time, () => { from = tr.localPosition.x; }, e => {
-			Vector3 p = tr.localPosition;
-			tr.localPosition = new Vector3(Lerp(from, to, e), p.y, p.z);
-		});
+		return Axis(go, 0, to, time, () => tr.localPosition, v => tr.localPosition = v);
 	}
 
 	public static LTDescr moveLocalZ(GameObject go, float to, float time) {
 		Transform tr = go == null ? null : go.transform;
-		float from = 0f;
-		return Add(go, time, () => { from = tr.localPosition.z; }, e => {
-			Vector3 p = tr.localPosition;
-			tr.localPosition = new Vector3(p.x, p.y, Lerp(from, to, e));
-		});
+		return Axis(go, 2, to, time, () => tr.localPosition, v => tr.localPosition = v);
 	}
 
 	public static LTDescr rotateX(GameObject go, float to, float time) {
@@ -273,6 +241,17 @@ public static class LeanTween {
 		d.apply = apply;
 		tweens.Add(d);
 		return d;
+	}
+
+	// Tweens one axis (0 x, 1 y, 2 z) of the vector that get reads and set writes, leaving the
+	// other two as they stand each frame.
+	static LTDescr Axis(GameObject go, int axis, float to, float time, Func<Vector3> get, Action<Vector3> set) {
+		float from = 0f;
+		return Add(go, time, () => { Vector3 v = get(); from = axis == 0 ? v.x : axis == 1 ? v.y : v.z; }, e => {
+			Vector3 p = get();
+			float now = Lerp(from, to, e);
+			set(new Vector3(axis == 0 ? now : p.x, axis == 1 ? now : p.y, axis == 2 ? now : p.z));
+		});
 	}
 
 	static void Remove(LTDescr d) {
