@@ -20,7 +20,6 @@ public sealed class Play : IDisposable {
 		Data = Path.Combine(root, "data");
 		Save = Path.Combine(root, "save");
 		Directory.CreateDirectory(Path.Combine(Data, "Resources"));
-		Directory.CreateDirectory(Save);
 		foreach (int n in new[] { 5, 6, 7 }) {
 			var set = new LevelSaveManager();
 			for (int id = 0; id <= count; id++) set.Levels.Add(Blank(n, id));

@@ -240,7 +240,8 @@ namespace UnityEngine {
 
 	public static class Application {
 		public static string dataPath { get { return Engine.DataPath; } }
-		public static string persistentDataPath { get { return Engine.PersistentDataPath; } }
+		// The engine's folder always exists; a new machine has none yet.
+		public static string persistentDataPath { get { return Directory.CreateDirectory(Engine.PersistentDataPath).FullName; } }
 		// Prints the address and opens nothing.
 		public static void OpenURL(string url) { Engine.Out.WriteLine("OpenURL: " + url); }
 	}
