@@ -97,6 +97,11 @@ public class LevelCreation : MonoBehaviour
                         case 'F':
                             GameObject s = Instantiate(square, new Vector3(j / 2f, -i / 2f, -8), Quaternion.identity) as GameObject;
                             s.GetComponent<boardObject>().myType = boardObject.Type.Static;
+                            if (SceneManager.GetActiveScene().name == "editor")
+                            {
+                                s.GetComponent<SquareScript>().currentState = SquareScript.State.Static;
+                                s.GetComponent<SpriteRenderer>().color = Color.red;
+                            }
                             squareList.Add(s);
                             combinedList.Add(s);
                             break;
@@ -110,6 +115,11 @@ public class LevelCreation : MonoBehaviour
                             // unlike an empty wall.
                             GameObject f = Instantiate(wall, new Vector3(j / 2f, ((-i / 2f) - .35f), -8), Quaternion.identity) as GameObject;
                             f.GetComponent<boardObject>().myType = boardObject.Type.Static;
+                            if (SceneManager.GetActiveScene().name == "editor")
+                            {
+                                f.GetComponent<WallScript>().currentState = WallScript.State.Filled;
+                                f.GetComponent<SpriteRenderer>().color = Color.red;
+                            }
                             f.transform.GetChild(0).GetComponent<Renderer>().enabled = true;
                             wallList.Add(f);
                             combinedList.Add(f);
@@ -131,6 +141,11 @@ public class LevelCreation : MonoBehaviour
                         case ',':
                             GameObject f = Instantiate(wall, new Vector3((j / 2f) + .3f, -i / 2f, -8), Quaternion.Euler(0, 0, 90)) as GameObject;
                             f.GetComponent<boardObject>().myType = boardObject.Type.Static;
+                            if (SceneManager.GetActiveScene().name == "editor")
+                            {
+                                f.GetComponent<WallScript>().currentState = WallScript.State.Filled;
+                                f.GetComponent<SpriteRenderer>().color = Color.red;
+                            }
                             f.transform.GetChild(0).GetComponent<Renderer>().enabled = true;
                             wallList.Add(f);
                             combinedList.Add(f);

@@ -105,6 +105,17 @@ public class EditorTests {
 	}
 
 	[Fact]
+	public void ALoadedLevelsHolesAndWallsReachSolveAndSave() {
+		// Four clear tiles, B A over C D, with a wall between B and D: won from B or D only.
+		string[] rows = { "E.E.F,F.F", ". , . . .", "E.E.F.F.F", ". . . . .", "F.F.F.F.F", ". . . . .", "F.F.F.F.F", ". . . . .", "F.F.F.F.F" };
+		using var play = WithLevel3(rows.Select((value, row) => (row, value)).ToArray());
+		play.Run(Editor + Load(3) + "click Solve\nclick Save\n");
+		Assert.Equal(2, Game.GetComponent<Solvability>().solutions);
+		Assert.Equal(rows, LevelSaveManager.Load(play.LevelFile(5)).Levels[11].Rows.Select(r => r.Value));
+		Assert.Equal(0, Engine.Exceptions);
+	}
+
+	[Fact]
 	public void RandomizeLevelMarksABoardWithNoTileShutIn() {
 		using var play = new Play();
 		string shown = play.Run(Editor + Load(1) + "click Randomize\nshow\n");
