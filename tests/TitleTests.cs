@@ -93,9 +93,8 @@ public class TitleTests {
 	[Fact]
 	public void ResetDemoLocksTheLargerSizesOnTheNextTitle() {
 		using var play = new Play();
-		string shown = play.Run("wait 0.5\nclick 5x5\nwait 1\nclick 1\nwait 2\ntap 0 0\nwait 1\n"
-			+ "swipe right\nswipe down\nswipe left\nswipe up\nswipe right\nswipe down\nswipe left\nswipe up\nswipe right\n"
-			+ "wait 3\nclick LS\nwait 1\nclick Menu\nwait 1\nshow\nclick ResetDemo\nclick 5x5\nwait 1\nclick Menu\nwait 1\nshow\n");
+		string shown = play.Run(PlayTests.Level1 + PlayTests.Spiral
+			+ "wait 1.5\nclick LS\nwait 1\nclick Menu\nwait 1\nshow\nclick ResetDemo\nclick 5x5\nwait 1\nclick Menu\nwait 1\nshow\n");
 		string[] shows = Shows(shown);
 		Assert.Contains("Hearts: 1", shows[0]);
 		Assert.Contains("Hearts: 0", shows[1]);
