@@ -19,10 +19,12 @@ public class AutoLevelGenerator : MonoBehaviour {
 
 
 	public void AutoGenerate(){
+        count = 0;
+        int tries = 0;
         GetComponent<LevelCreation>().createLevel();
-        // Only saved levels advance count, so an unsolvable or duplicate run of layouts keeps this
-        // loop spinning within one frame.
-        while (count < cutoff) {
+        // Only saved levels advance count, so the layouts tried are bounded too: a run of
+        // unsolvable or duplicate layouts cannot keep this loop spinning within one frame.
+        while (count < cutoff && tries++ < cutoff * 10000) {
 			GetComponent <GameScript>().resetField ();
 			GetComponent <LevelGenerator> ().RandomizeLevel ();
 			if (!GetComponent <LevelCreation>().checkDup (GetComponent<LevelCreation>().makeLevel ())) {

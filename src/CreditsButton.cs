@@ -36,6 +36,8 @@ public class CreditsButton : MonoBehaviour {
 		transform.SetAsLastSibling ();
 		transform.GetChild (0).GetComponent <UnityEngine.UI.Image> ().color = selected;
 		panel.SetActive (true);
+		// Stops a slide-out still under way, so its end cannot hide the panel again.
+		LeanTween.cancel (panel.transform.GetChild (0).gameObject);
 		LeanTween.moveY(panel.transform.GetChild(0).GetComponent <RectTransform>(), 0, 0.4f).setEase (LeanTweenType.easeOutQuint);
 	}
 	void Out(){

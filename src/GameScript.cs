@@ -127,7 +127,8 @@ public class GameScript : MonoBehaviour {
 		seed = true;
         UpdateFooter();
         lvlCreation.createLevel();
-        // Restores the rook's z of -10; the win animation drops it to 50.
+        // Stops the win animation's fall to z 50, which may still be running, and restores z -10.
+        LeanTween.cancel(rook);
         rook.transform.position = new Vector3(rook.transform.position.x, rook.transform.position.y, -10);
 		displayRook.transform.position = new Vector3 (displayRook.transform.position.x, displayRook.transform.position.y, -20);
 		LeanTween.moveX (nextButton.GetComponent <RectTransform> (), 150, 0.3f).setEase (LeanTweenType.easeInOutSine);
@@ -143,6 +144,7 @@ public class GameScript : MonoBehaviour {
 		rankText.enabled = false;
 		// Stops any pending chained drop so it cannot run against the cleared tilesToDrop.
 		CancelInvoke ("dropTiles");
+		notFirstTile = false;
 		GetComponent <SwipeScript> ().enabled = true;
         rook.transform.GetChild(1).gameObject.SetActive(false);
         moveQueue.Clear();
@@ -393,7 +395,7 @@ public class GameScript : MonoBehaviour {
 		LeanTween.scale (heart, new Vector3 (2f, 2f, 2f), 0.8f).setEase (LeanTweenType.clamp);
 		LeanTween.moveZ (rotater, -0.8f, 0.8f).setEase (LeanTweenType.easeOutQuint);
 		LeanTween.moveLocalX (heart, 0.0f, 0.7f);
-		LeanTween.rotateAround (rotater, new Vector3 (0f, 0f, 0.1f), 1440f, 1.8f);
+		LeanTween.rotateAround (rotater, new Vector3 (0f, 0f, 0.1f), 1440f, 1.8f).setDestroyOnComplete (true);
 		heart.transform.GetChild (0).DetachChildren ();
 		LeanTween.move (heart, heartDisplay.transform.position, 1f).setDelay (0.8f).setEase (LeanTweenType.easeInExpo);
 		LeanTween.scale (heart, new Vector3 (0.1f, 0.1f, 0.1f), 1f).setDelay (0.8f).setEase (LeanTweenType.easeInExpo).setDestroyOnComplete (true);
@@ -425,11 +427,13 @@ public class GameScript : MonoBehaviour {
 		heart.transform.localPosition = new Vector3 (0.5f, 0f, 0f);
 		LeanTween.moveZ (rotater, -0.8f, 0.8f).setEase (LeanTweenType.easeOutQuint);
 		LeanTween.moveLocalX (heart, 0.0f, 0.7f);
-		LeanTween.rotateAround (rotater, new Vector3 (0f, 0f, 0.1f), 1440f, 1.8f);
+		LeanTween.rotateAround (rotater, new Vector3 (0f, 0f, 0.1f), 1440f, 1.8f).setDestroyOnComplete (true);
 		LeanTween.scale (heart, new Vector3 (2f, 2f, 2f), 0.9f).setEase (LeanTweenType.easeInQuart);
 		LeanTween.scale (heart, new Vector3 (2.5f, 2.5f, 2.5f), 0.1f).setDelay (1.1f);
 		LeanTween.scale (heart, new Vector3 (0.01f, 0.01f, 0.01f), 0.2f).setDelay (1.2f).setDestroyOnComplete (true);
-		LeanTween.moveX (nextButton.GetComponent <RectTransform> (), -10, 0.5f).setEase (LeanTweenType.linear);
+		if (LevelManager.CurrentIndex < 100) {
+			LeanTween.moveX (nextButton.GetComponent <RectTransform> (), -10, 0.5f).setEase (LeanTweenType.linear);
+		}
 		LeanTween.moveZ (currentTarget, 50f, 2f).setEase (LeanTweenType.easeInQuart);
         LeanTween.moveZ (rook, 50f, 2f).setEase (LeanTweenType.easeInQuart).setDelay (0.1f);
 	}

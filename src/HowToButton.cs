@@ -82,8 +82,11 @@ public class HowToButton : MonoBehaviour
         panels.transform.SetAsLastSibling();
         transform.SetAsLastSibling();
         transform.GetChild(0).GetComponent<Image>().color = selected;
-        // Activated before the tweens start so the movement is visible.
+        // Activated before the tweens start so the movement is visible; a slide-out still under
+        // way is stopped, so its end cannot hide the panels again.
         panels.SetActive(true);
+        LeanTween.cancel(leftPanel);
+        LeanTween.cancel(rightPanel);
         LeanTween.moveX(leftPanel.GetComponent<RectTransform>(), -172.25f, .4f).setEase(LeanTweenType.easeOutCirc);
         LeanTween.moveX(rightPanel.GetComponent<RectTransform>(), 265, .4f).setEase(LeanTweenType.easeOutCirc);
     }

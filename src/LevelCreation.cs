@@ -57,13 +57,18 @@ public class LevelCreation : MonoBehaviour
 
     public void createLevel()
     {
-        // In the editor this can run more than once, so earlier tiles and walls are destroyed
-        // first. combinedList is not cleared here.
+        // In the editor this can run more than once, so earlier tiles, walls and placeholders are
+        // destroyed first.
         if (SceneManager.GetActiveScene().name == "editor")
         {
             loadedLevels = LevelManager.LoadedGameLevels;
             squareList.Clear();
             wallList.Clear();
+            foreach (GameObject g in combinedList)
+            {
+                Destroy(g);
+            }
+            combinedList.Clear();
             foreach (GameObject g in GameObject.FindGameObjectsWithTag("Square"))
             {
                 Destroy(g);
@@ -152,7 +157,7 @@ public class LevelCreation : MonoBehaviour
                             break;
                         case ' ':
                             // A placeholder keeps combinedList in step with the spaces of the row
-                            // string. It is never destroyed in the editor's rebuild loop.
+                            // string.
                             GameObject empty = new GameObject();
                             combinedList.Add(empty);
                             break;
@@ -210,7 +215,9 @@ public class LevelCreation : MonoBehaviour
                 }
             }
         }
-        // Resets the drop animation index so a rebuild starts from the first tile.
+        // Stops an earlier drop still under way and resets the drop animation index, so a rebuild
+        // starts from the first tile.
+        CancelInvoke("tileFall");
         tileIndex = 0;
         tileFall();
     }

@@ -21,6 +21,9 @@ public class LevelEditorSaveSystem : MonoBehaviour
         textfieldLevelIndex.enabled = false;
         buttonLoadChosenLevel.interactable = false;
         buttonSaveLevel.interactable = false;
+        // The levels of the size chosen before the editor opened, until the size dropdown changes.
+        _currentLevelDimension = LevelManager.CurrentDimension.ToString();
+        LoadLevels();
     }
 
     void LoadLevels()
@@ -43,11 +46,16 @@ public class LevelEditorSaveSystem : MonoBehaviour
     public void SelectLevel(Text t)
     {
         // The typed number counts from 1 while stored levels count from 0. A field that is not a
-        // number makes int.Parse throw.
-        _currentLevelIndex = (int.Parse(t.text) - 1);
+        // number reads as 0, which no level has.
+        int.TryParse(t.text, out _currentLevelIndex);
+        _currentLevelIndex -= 1;
         if (_currentLevelIndex > -1 && _currentLevelIndex < _levelsCurrentlyLoaded.Levels.Count) //Makeshift way to know that a level can be loaded here, could be done much better
         {
             buttonLoadChosenLevel.interactable = true;
+        }
+        else
+        {
+            buttonLoadChosenLevel.interactable = false;
         }
     }
 }

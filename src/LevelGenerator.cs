@@ -42,9 +42,8 @@ public class LevelGenerator : MonoBehaviour {
 
         for (int i = 0; i < maxObjects; i++)
         {
-            // The last item in the list is never picked here, because the int upper bound is
-            // exclusive.
-            currentObject = objectsList[Random.Range(0, objectsList.Count - 1)];
+            // The int upper bound is exclusive, so any item in the list can be picked.
+            currentObject = objectsList[Random.Range(0, objectsList.Count)];
            
             if(currentObject.tag == "Wall")
             {

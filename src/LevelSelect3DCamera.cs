@@ -52,9 +52,8 @@ public class LevelSelect3DCamera : MonoBehaviour
                 // that there is no valid last point.
                 if (_touchInitialTime >= 0.2f && _touchLast != _nullZone)
                 {
-                    // The division binds before the subtraction, so this compares the raw y minus
-                    // a fraction of _touchLast.y.
-                    if (t.position.y - _touchLast.y / Screen.height > 0.1f)
+                    // The drag counts once it has moved a tenth of the screen height either way.
+                    if (Mathf.Abs(t.position.y - _touchLast.y) / Screen.height > 0.1f)
                     {
                         _direction = Mathf.Clamp(Mathf.RoundToInt(t.position.y - _touchLast.y), -1, 1);
                         _touchLast = t.position;
@@ -96,21 +95,20 @@ public class LevelSelect3DCamera : MonoBehaviour
     }
 
     /// <summary>
-    /// Each frame moves the camera by a whole _scrollSpeed step, clamped to minY..maxY. The move
-    /// does not depend on frame time.
+    /// Moves the camera _scrollSpeed units a second, clamped to minY..maxY.
     /// </summary>
     private void MoveCam()
     {
         Vector3 position = _camera.transform.position;
         if (_direction == 1)
         {
-            position.y += _scrollSpeed;
+            position.y += _scrollSpeed * Time.deltaTime;
             position.y = Mathf.Clamp(position.y, minY, maxY);
             _camera.transform.position = position;
         }
         else if (_direction == -1)
         {
-            position.y -= _scrollSpeed;
+            position.y -= _scrollSpeed * Time.deltaTime;
             position.y = Mathf.Clamp(position.y, minY, maxY);
             _camera.transform.position = position;
         }

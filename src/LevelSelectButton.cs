@@ -15,6 +15,7 @@ public class LevelSelectButton : MonoBehaviour {
     private LevelSaveManager _levelSaveManager;
     private Button _button;
     private ColorBlock _colorBlock;
+    private UnityEngine.Events.UnityAction _loadLevel;
 
     public bool Completed { get; private set; }
     public bool Enabled
@@ -33,7 +34,8 @@ public class LevelSelectButton : MonoBehaviour {
     void Start()
     {
         // Start runs after Setup, because Setup assigns _button first.
-        _button.onClick.AddListener(() => { LevelManager.loadLevel(_levelNumber); });
+        _loadLevel = () => { LevelManager.loadLevel(_levelNumber); };
+        _button.onClick.AddListener(_loadLevel);
     }
 
 	public void Setup(ref LevelSaveManager lsm, int levelNumber)
@@ -68,8 +70,8 @@ public class LevelSelectButton : MonoBehaviour {
 
     void OnDestroy()
     {
-        // This lambda is a new delegate instance, so it does not match the one added in Start.
-        _button.onClick.RemoveListener(() => { LevelManager.loadLevel(_levelNumber); });
+        // Removes the same delegate instance that Start added.
+        _button.onClick.RemoveListener(_loadLevel);
     }
 
     public void ColorSchemeUnlocked()

@@ -38,7 +38,7 @@ public class SaveData{
 			formatter.Serialize (fileStream, PlayersProgress);
 			fileStream.Close ();
 		}else{
-			FileStream fileStream = File.OpenRead (savePath);
+			using FileStream fileStream = File.OpenRead (savePath);
 			// Deserialization goes through a binder that accepts only the progress types.
 			formatter.Binder = new SaveDataBinder ();
 			PlayersProgress = (PlayerProgress)formatter.Deserialize (fileStream);

@@ -50,9 +50,7 @@ public class Transition : MonoBehaviour {
                 Destroy(transform.GetChild(i).gameObject);
         }
         gameObject.GetComponent<Canvas>().sortingOrder = 1;
-        // Unlike the other transitions this one has no completion callback, so the object is not
-        // destroyed here.
-        LeanTween.moveX((gameObject.transform.GetChild(1).gameObject), -100f, 2f).setEase(LeanTweenType.easeInOutCirc);
+        LeanTween.moveX((gameObject.transform.GetChild(1).gameObject), -100f, 2f).setEase(LeanTweenType.easeInOutCirc).setOnComplete(destroyMe);
         GetComponent<Canvas>().worldCamera = Camera.main;
     }
 

@@ -21,7 +21,7 @@ public class rotateThis : MonoBehaviour {
 	/// </summary>
 	public void changeGear(int gear){
 		// Cancels running gear tweens so a rapid shift does not fight a previous one.
-		LeanTween.cancel(transform.GetChild(0).gameObject);
+		LeanTween.cancel(transform.GetChild(0).GetChild(0).gameObject);
 		if(gear == 1){
 			LeanTween.moveLocalX(transform.GetChild(0).GetChild(0).gameObject, .2f, Mathf.Abs(speed-200)/1200f);
 			speed = 150;

@@ -6,8 +6,8 @@ using UnityEngine.UI;
 using Xunit;
 
 public class EditorTests {
-	// Opens the editor on 5x5.
-	const string Editor = "wait 0.2\nclick 5x5\nwait 0.5\nscene editor\nwait 0.2\nselect SizeDrop 5\n";
+	// Opens the editor after 5x5 is chosen at the title; Editor also chooses 5 in SizeDrop.
+	const string Open = "wait 0.2\nclick 5x5\nwait 0.5\nscene editor\nwait 0.2\n", Editor = Open + "select SizeDrop 5\n";
 	const string Gap = "         ", Clear = "o o o o o", Shut = "X X X X X";
 
 	// Chooses level n and loads it, waiting for its tiles to fall into place.
@@ -161,7 +161,8 @@ public class EditorTests {
 	[Fact]
 	public void TypingALevelNumberEnablesLoadOnlyForAStoredLevel() {
 		using var play = new Play();
-		play.Run(Editor);
+		// The size chosen at the title holds until SizeDrop changes.
+		play.Run(Open);
 		Button load = GameObject.Find("Load").GetComponent<Button>();
 		bool Typed(string n) {
 			GameObject.Find("Index").GetComponent<Text>().text = n;

@@ -56,6 +56,12 @@ public class PlayTests {
 		Assert.True(Camera.main.transform.position.y < start);
 		play.Run("wait 0.2\nclick 5x5\nwait 0.1\ndrag -100\n");
 		Assert.True(Camera.main.transform.position.y > start);
+		// A drag shorter than a tenth of the screen does not scroll.
+		play.Run("wait 0.2\nclick 5x5\nwait 0.1\ndrag 20\n");
+		Assert.Equal(start, Camera.main.transform.position.y);
+		// One that passes it near its end scrolls for a few frames, short of the lowest point.
+		play.Run("wait 0.2\nclick 5x5\nwait 0.1\ndrag 90\n");
+		Assert.InRange(Camera.main.transform.position.y, -3.2f, start - 0.5f);
 		Assert.Equal(0, Engine.Exceptions);
 	}
 
@@ -125,6 +131,17 @@ public class PlayTests {
 	}
 
 	[Fact]
+	public void ReplayingTheLastLevelShowsNoNext() {
+		using var play = new Play(100);
+		play.Run("wait 0.1\n");
+		SaveData.PlayersProgress.NewCompletedLevel(new CompletedLevel(100, "5X5"));
+		SaveData.SavePlayerData();
+		play.Run("wait 0.2\nclick 5x5\nwait 1.2\nclick 100\nwait 1.8\n" + Spiral + "wait 1\n");
+		Assert.Equal(150f, GameObject.Find("Next").transform.localPosition.x);
+		Assert.Equal(0, Engine.Exceptions);
+	}
+
+	[Fact]
 	public void EveryFifthHeartRanksTheRookUp() {
 		using var play = new Play();
 		play.Run("wait 0.1\n");
@@ -141,7 +158,8 @@ public class PlayTests {
 	[Fact]
 	public void NextBuildsTheFollowingLevelInPlace() {
 		using var play = new Play();
-		string shown = play.Run(Level1 + Spiral + "wait 1.5\nclick Next\nwait 1.8\ntap 0 0\nwait 0.5\nshow\n");
+		// Next is clicked as soon as it shows, while the rook still falls from the win.
+		string shown = play.Run(Level1 + Spiral + "wait 0.3\nclick Next\nwait 0.6\ntap 0 0\nwait 1.5\nshow\n");
 		Assert.Contains("scene level\nFooter: level 2", shown);
 		Assert.Equal(new[] { "R o o o o", Gap, Blank }, Board(shown).Take(3));
 		Assert.Equal(25, GameObject.FindGameObjectsWithTag("Square").Length);

@@ -10,11 +10,12 @@ namespace UnityEngine {
 }
 
 namespace UnityEngine.Events {
+	public delegate void UnityAction();
 	public class UnityEvent {
-		readonly List<Action> listeners = new List<Action>();
-		public void AddListener(Action a) { listeners.Add(a); }
-		public void RemoveListener(Action a) { listeners.Remove(a); }
-		public void Invoke() { foreach (Action a in listeners.ToArray()) a(); }
+		readonly List<UnityAction> listeners = new List<UnityAction>();
+		public void AddListener(UnityAction a) { listeners.Add(a); }
+		public void RemoveListener(UnityAction a) { listeners.Remove(a); }
+		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
 	}
 	public class UnityEvent<T> {
 		readonly List<Action<T>> listeners = new List<Action<T>>();
