@@ -31,8 +31,9 @@ public class Solvability : MonoBehaviour {
         startPoint = null;
         moves.Clear();
         // Squares start out Clear or Static. Static squares are never picked as starts, and none
-        // of these methods changes them.
-        GameObject[] selects = GameObject.FindGameObjectsWithTag("Square");
+        // of these methods changes them. The board's own list leaves out the squares of a rebuilt
+        // board, which are destroyed only at the end of the frame.
+        GameObject[] selects = GetComponent<LevelCreation>().squareList.ToArray();
         foreach(GameObject point in selects)
         {
             if (point.GetComponent<SquareScript>().currentState == SquareScript.State.Clear)

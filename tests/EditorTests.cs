@@ -147,7 +147,8 @@ public class EditorTests {
 	[Fact]
 	public void AutoGenerateAddsTenNewSolvableLevels() {
 		using var play = new Play();
-		play.Run(Editor + "click AutoGenerate\n");
+		// Clicked while the loaded level's tiles still fall.
+		play.Run(Editor + "type Index 1\nclick Select\nclick Load\nclick AutoGenerate\n");
 		LevelSaveManager file = LevelSaveManager.Load(play.LevelFile(5));
 		Assert.Equal(21, file.Levels.Count);
 		foreach (Level l in file.Levels.Skip(11)) {
