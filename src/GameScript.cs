@@ -63,7 +63,7 @@ public class GameScript : MonoBehaviour {
         directions[1] = left;
         directions[2] = up;
         directions[3] = down;
-        creation = (LevelCreation)GetComponent<LevelCreation>();
+        creation = GetComponent<LevelCreation>();
         notFirstTile = false;
 		idleCounter = 0;
         UpdateFooter();

@@ -95,7 +95,7 @@ public class HowToPlayPanel : MonoBehaviour
             _placedRookTileColor %= 4;
         }
 
-        animRookPlacement.SetFloat(_hashPlacedRookTileColor, (float)_placedRookTileColor);
+        animRookPlacement.SetFloat(_hashPlacedRookTileColor, _placedRookTileColor);
         animRookPlacement.SetBool(_hashPlacedRook, !placedRook);
         _intervalRookPlacement = intervalRookPlacement;
     }

@@ -95,12 +95,12 @@ public class LevelCreation : MonoBehaviour
                     switch (tempTile[j])
                     {
                         case 'E':
-                            GameObject e = Instantiate(square, new Vector3(j / 2f, -i / 2f, -8), Quaternion.identity) as GameObject;
+                            GameObject e = Instantiate(square, new Vector3(j / 2f, -i / 2f, -8), Quaternion.identity);
                             squareList.Add(e);
                             combinedList.Add(e);
                             break;
                         case 'F':
-                            GameObject s = Instantiate(square, new Vector3(j / 2f, -i / 2f, -8), Quaternion.identity) as GameObject;
+                            GameObject s = Instantiate(square, new Vector3(j / 2f, -i / 2f, -8), Quaternion.identity);
                             s.GetComponent<boardObject>().myType = boardObject.Type.Static;
                             if (SceneManager.GetActiveScene().name == "editor")
                             {
@@ -111,14 +111,14 @@ public class LevelCreation : MonoBehaviour
                             combinedList.Add(s);
                             break;
                         case '.':
-                            GameObject w = Instantiate(wall, new Vector3(j / 2f, -i / 2f, -8), Quaternion.identity) as GameObject;
+                            GameObject w = Instantiate(wall, new Vector3(j / 2f, -i / 2f, -8), Quaternion.identity);
                             wallList.Add(w);
                             combinedList.Add(w);
                             break;
                         case ',':
                             // A filled wall is lowered by .35 and shows its first child renderer,
                             // unlike an empty wall.
-                            GameObject f = Instantiate(wall, new Vector3(j / 2f, ((-i / 2f) - .35f), -8), Quaternion.identity) as GameObject;
+                            GameObject f = Instantiate(wall, new Vector3(j / 2f, ((-i / 2f) - .35f), -8), Quaternion.identity);
                             f.GetComponent<boardObject>().myType = boardObject.Type.Static;
                             if (SceneManager.GetActiveScene().name == "editor")
                             {
@@ -139,12 +139,12 @@ public class LevelCreation : MonoBehaviour
                         case '.':
                             // Walls on odd rows are turned 90 degrees to lie between the squares
                             // above and below them.
-                            GameObject w = Instantiate(wall, new Vector3(j / 2f, (-i / 2f), -8), Quaternion.Euler(0, 0, 90)) as GameObject;
+                            GameObject w = Instantiate(wall, new Vector3(j / 2f, (-i / 2f), -8), Quaternion.Euler(0, 0, 90));
                             wallList.Add(w);
                             combinedList.Add(w);
                             break;
                         case ',':
-                            GameObject f = Instantiate(wall, new Vector3((j / 2f) + .3f, -i / 2f, -8), Quaternion.Euler(0, 0, 90)) as GameObject;
+                            GameObject f = Instantiate(wall, new Vector3((j / 2f) + .3f, -i / 2f, -8), Quaternion.Euler(0, 0, 90));
                             f.GetComponent<boardObject>().myType = boardObject.Type.Static;
                             if (SceneManager.GetActiveScene().name == "editor")
                             {

@@ -260,7 +260,7 @@ public class LevelManager : MonoBehaviour
     static void FindHighestRowUnlocked()
     {
         // Example: 25 levels with 10 per row gives 3 rows.
-        TotalRows = Mathf.CeilToInt((float)LoadedGameLevelCount / (float)levelsPerRow);
+        TotalRows = Mathf.CeilToInt((float)LoadedGameLevelCount / levelsPerRow);
         // With no save data only the first row is open.
         if (SaveData.SavedData == null || SaveData.Count == 0)
         {
@@ -279,7 +279,7 @@ public class LevelManager : MonoBehaviour
                 if (j == levelsPerRow-1)
                 {
                     // Example: 1 of 10 completed is 0.1, which meets a requirement of 0.01.
-                    if ((float)ctr / (float)levelsPerRow >= nextRowRequirement)
+                    if ((float)ctr / levelsPerRow >= nextRowRequirement)
                     {
                         continue;
                     }

@@ -58,7 +58,7 @@ public class LevelSelect : MonoBehaviour
             // short row counts as if it were full.
             if (i >= 1 || _rows.Count >= 1)
             {
-                if(((float)_rows[i - 1].NumberOfCompletedLevels()/(float)levelsPerRow) >= percentageRequiredForNextRow)
+                if(((float)_rows[i - 1].NumberOfCompletedLevels()/levelsPerRow) >= percentageRequiredForNextRow)
                 {
                     rowUnlocked = true;
                 }
@@ -81,11 +81,11 @@ public class LevelSelect : MonoBehaviour
         }
         // Height is top and bottom padding, plus spacing between the rows, plus the rows
         // themselves. Every row is assumed to have the last row's preferred height.
-        containerRectTransform.sizeDelta = new Vector2(containerRectTransform.sizeDelta.x, rowPadding.bottom + rowPadding.top + (float)(rows - 1) * (transformRowContainer.GetComponent<VerticalLayoutGroup>().spacing) + (float)rows * rowHeight);
+        containerRectTransform.sizeDelta = new Vector2(containerRectTransform.sizeDelta.x, rowPadding.bottom + rowPadding.top + (rows - 1) * (transformRowContainer.GetComponent<VerticalLayoutGroup>().spacing) + rows * rowHeight);
         scrollRect.verticalNormalizedPosition = 1;
         // Divides by levelCount, so zero levels gives NaN or Infinity. The value is printed
         // unrounded.
-        textPercentageComplete.text = (100f * ((float)rowsCompleted / (float)levelCount)).ToString() + "%";
+        textPercentageComplete.text = (100f * ((float)rowsCompleted / levelCount)).ToString() + "%";
         textTitle.text = _dimension + "x" + _dimension + " Level Select";
     }
 
