@@ -78,8 +78,8 @@ public class HowToPlayPanel : MonoBehaviour
             animClearBoard.SetTrigger(_hashActive);
         }
 
-        buttonPrevious.interactable = _currentInstruction <= 0 ? false : true;
-        buttonNext.interactable = _currentInstruction >= 4 ? false : true;
+        buttonPrevious.interactable = _currentInstruction > 0;
+        buttonNext.interactable = _currentInstruction < 4;
     }
 
     /// <summary>

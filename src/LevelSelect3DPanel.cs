@@ -79,19 +79,19 @@ public class LevelSelect3DPanel : MonoBehaviour
         {
             // Rows are 1-based against TotalRowsAvailable, so row i is available when i+1 ≤ that
             // count.
-            bool rowUnlocked = (i + 1) <= _rowsAvailable ? true : false;
+            bool rowUnlocked = (i + 1) <= _rowsAvailable;
             Debug.Log("Row " + (i + 1) + " is unlocked: " + rowUnlocked);
 
             for (int j = 1; j <= _levelsPerRow; j++)
             {
                 int number = i * _levelsPerRow + j;
-                bool tutorialLock = (number == 1 && _dimension == 5) ? true : false;
+                bool tutorialLock = number == 1 && _dimension == 5;
                 // With no save data, only level 1 of the 5x5 board passes true. Otherwise the
                 // row's availability is used. The result is passed as SetupButton's unlocked
                 // argument.
                 bool locked = SaveData.Count == 0 ? tutorialLock : rowUnlocked;
                 // Alternates shades in a checkerboard: (i + j - 1) is odd on every other tile.
-                bool color = ((i + j - 1) % 2) != 0 ? true : false;
+                bool color = ((i + j - 1) % 2) != 0;
 
                 GameObject go = Instantiate(prefabButton);
                 go.transform.SetParent(transform, true);
@@ -112,15 +112,15 @@ public class LevelSelect3DPanel : MonoBehaviour
     {
         for (int i = 0; i < _rowsTotal; i++)
         {
-            bool rowUnlocked = (i + 1) <= _rowsAvailable ? true : false;
+            bool rowUnlocked = (i + 1) <= _rowsAvailable;
             Debug.Log("Row " + (i + 1) + " is unlocked: " + rowUnlocked);
 
             for (int j = 1; j <= _levelsPerRow; j++)
             {
                 int number = i * _levelsPerRow + j;
-                bool tutorialLock = (number == 1 && _dimension == 5) ? true : false;
+                bool tutorialLock = number == 1 && _dimension == 5;
                 bool locked = SaveData.Count == 0 ? tutorialLock : rowUnlocked;
-                bool color = ((i + j - 1) % 2) != 0 ? true : false;
+                bool color = ((i + j - 1) % 2) != 0;
 
                 GameObject go = Instantiate(prefabButton);
                 go.transform.SetParent(transform, true);
@@ -139,13 +139,13 @@ public class LevelSelect3DPanel : MonoBehaviour
     {
         for (int i = 0; i < _rowsTotal; i++)
         {
-            bool rowUnlocked = (i + 1) <= _rowsAvailable ? true : false;
+            bool rowUnlocked = (i + 1) <= _rowsAvailable;
             for (int j = 1; j <= _levelsPerRow; j++)
             {
                 int number = i * _levelsPerRow + j;
-                bool tutorialLock = (number == 1 && _dimension == 5) ? true : false;
+                bool tutorialLock = number == 1 && _dimension == 5;
                 bool locked = SaveData.Count == 0 ? tutorialLock : rowUnlocked;
-                bool color = ((i + j - 1) % 2) != 0 ? true : false;
+                bool color = ((i + j - 1) % 2) != 0;
 
                 GameObject go = Instantiate(prefabButton);
                 go.transform.SetParent(transform, true);
@@ -166,13 +166,13 @@ public class LevelSelect3DPanel : MonoBehaviour
     {
         for (int i = 0; i < _rowsTotal; i++)
         {
-            bool rowUnlocked = (i + 1) <= _rowsAvailable ? true : false;
+            bool rowUnlocked = (i + 1) <= _rowsAvailable;
             for (int j = 1; j <= _levelsPerRow; j++)
             {
                 int number = i * _levelsPerRow + j;
-                bool tutorialLock = (number == 1 && _dimension == 5) ? true : false;
+                bool tutorialLock = number == 1 && _dimension == 5;
                 bool locked = SaveData.Count == 0 ? tutorialLock : rowUnlocked;
-                bool color = ((i + j - 1) % 2) != 0 ? true : false;
+                bool color = ((i + j - 1) % 2) != 0;
 
                 // Always consumes the head of the pre-placed list, then removes it. The list needs
                 // at least _rowsTotal × _levelsPerRow entries, or indexing [0] throws.

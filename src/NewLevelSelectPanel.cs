@@ -40,17 +40,17 @@ public class NewLevelSelectPanel : MonoBehaviour
         for (int i = 0; i < rowsTotal; i++)
         {
             // Rows up to TotalRowsAvailable are unlocked.
-            bool rowUnlocked = i + 1 <= rowsAvailable ? true : false;
+            bool rowUnlocked = i + 1 <= rowsAvailable;
             for (int j = 1; j <= levelsPerRow; j++)
             {
                 int number = i * levelsPerRow + j;
-                bool tutorialLock = number == 1 && dimension == 5 ? true : false;
+                bool tutorialLock = number == 1 && dimension == 5;
 
                 // With no save data only level 1 of the 5x5 set is open; otherwise the row's
                 // unlock state decides.
                 bool locked = SaveData.Count == 0 ? tutorialLock : rowUnlocked;
                 // Colours alternate like a checkerboard across rows and columns.
-                bool color = (i + j - 1) % 2 != 0 ? true : false;
+                bool color = (i + j - 1) % 2 != 0;
 
                 // Buttons are used up in list order from the front, so the list needs at least
                 // rowsTotal × levelsPerRow entries.
@@ -73,7 +73,7 @@ public class NewLevelSelectPanel : MonoBehaviour
             {
                 int number = i * levelsPerRow + j;
 
-                bool color = (i + j - 1) % 2 != 0 ? true : false;
+                bool color = (i + j - 1) % 2 != 0;
 
                 GameObject go = LSButtonsInScene[0].gameObject;
                 // Every button is set up as unlocked here, whatever the player's progress.

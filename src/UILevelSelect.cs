@@ -44,7 +44,7 @@ public class UILevelSelect : MonoBehaviour {
 		for (int row = 0; row < _rowsTotal; row++) {
 
 			// determine row shading
-			bool isRowUnlocked = ((row + 1) <= _rowsAvailable) ? true : false;
+			bool isRowUnlocked = (row + 1) <= _rowsAvailable;
 
 			// instantiate a new row
 			GameObject newRow = Instantiate(prefabRow);
@@ -56,7 +56,7 @@ public class UILevelSelect : MonoBehaviour {
 			for (int col = 1; col <= _levelsPerRow; col++) {
 
 				// determine button shading
-				colorBool = ((row + col - 1) % 2 != 0) ? true : false;
+				colorBool = (row + col - 1) % 2 != 0;
 
 				// generate button index
 				int levelNumber = (row * _levelsPerRow) + col;

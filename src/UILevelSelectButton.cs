@@ -174,7 +174,7 @@ public class UILevelSelectButton : MonoBehaviour {
 			}
 			
 			// determine button interactability
-			_button.interactable = (unlocked) ? true : false;
+			_button.interactable = unlocked;
 
 			// turn off image button
 			image.gameObject.SetActive(false);
