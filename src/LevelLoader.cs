@@ -168,8 +168,8 @@ public class LevelSaveManager
                         if (current.Id != id &&
                             current.Dimension == l.Dimension)
                         { //to prevent comparing the exact same level, use level id. This is needed for SPECIFIC levels
-                            string vf = string.Empty; //Used in the scan
-                            string returnString = string.Empty; //Used for scanning
+                            string currentRow = string.Empty; //Used in the scan
+                            string rotatedRow = string.Empty; //Used for scanning
                             // Each candidate is checked at 0, 90, 180 and 270 degrees, row by row,
                             // and returns true on the first full match.
                             for (int k = 0; k <= 270; k += 90)
@@ -193,17 +193,17 @@ public class LevelSaveManager
                                 // the row count, so the grid must be square.
                                 for (int j = 0; j < current.Rows.Count; j++)
                                 {
-                                    vf = current.Rows[j].Value;
-                                    returnString = string.Empty;
+                                    currentRow = current.Rows[j].Value;
+                                    rotatedRow = string.Empty;
                                     if (k == 0)
                                     { //base level
-                                        returnString = l.Rows[j].Value;
+                                        rotatedRow = l.Rows[j].Value;
                                     }
                                     else if (k == 90)
                                     {
                                         for (int i = start; i < end; i += increment)
                                         {
-                                            returnString += l.Rows[i].Value.ToCharArray()[end - 1 - j];
+                                            rotatedRow += l.Rows[i].Value.ToCharArray()[end - 1 - j];
                                         }
                                     }
                                     else if (k == 180)
@@ -213,7 +213,7 @@ public class LevelSaveManager
                                         int newIndex = (l.Rows.Count - 1) - j;
                                         char[] charArray = l.Rows[newIndex].Value.ToCharArray();
                                         Array.Reverse(charArray);
-                                        returnString = new string(charArray);
+                                        rotatedRow = new string(charArray);
                                     }
                                     else if (k == 270)
                                     {
@@ -221,10 +221,10 @@ public class LevelSaveManager
                                         // up.
                                         for (int i = start; i > end; i += increment)//needs to be reverse
                                         {
-                                            returnString += l.Rows[i].Value.ToCharArray()[j];
+                                            rotatedRow += l.Rows[i].Value.ToCharArray()[j];
                                         }
                                     }
-                                    if (vf == returnString)
+                                    if (currentRow == rotatedRow)
                                     {
                                         if (j == current.Rows.Count - 1)
                                         {

@@ -25,29 +25,29 @@ public class LevelManager : MonoBehaviour
         get { return _currentDimension; }
         set
         {
-            LevelSaveManager levelManager = new LevelSaveManager();
+            LevelSaveManager sizeLevels = new LevelSaveManager();
             switch (value)
             {
                 case 5:
-                    levelManager = _Loaded5x5Levels;
+                    sizeLevels = _Loaded5x5Levels;
                     break;
                 case 6:
-                    levelManager = _Loaded6x6Levels;
+                    sizeLevels = _Loaded6x6Levels;
                     break;
                 case 7:
-                    levelManager = _Loaded7x7Levels;
+                    sizeLevels = _Loaded7x7Levels;
                     break;
                 default: break;
             }
             // An unknown size leaves the blank collection in place, and a size whose file failed
             // to load leaves the collection as null; either way the previous collection stays.
-            if (levelManager != null)
+            if (sizeLevels != null)
             {
                 // The collection is swapped only when the size changes or nothing is loaded yet,
                 // but completion is recounted on every set.
                 if (_currentDimension != value || LoadedGameLevels == null)
                 {
-                    LoadedGameLevels = levelManager;
+                    LoadedGameLevels = sizeLevels;
                     // Levels[0] is left out of the count, so playable levels are numbered 1 to
                     // Levels.Count - 1; a file of 11 entries gives a count of 10.
                     LoadedGameLevelCount = LoadedGameLevels.Levels.Count - 1;
@@ -88,9 +88,9 @@ public class LevelManager : MonoBehaviour
         _Loaded7x7Levels = new LevelSaveManager();
         // LoadGameLevels returns null when the resource is missing, which overwrites the blank
         // collections made just above.
-        _Loaded5x5Levels = LevelSaveManager.LoadGameLevels("Levels-" + 5 + "x" + 5);
-        _Loaded6x6Levels = LevelSaveManager.LoadGameLevels("Levels-" + 6 + "x" + 6);
-        _Loaded7x7Levels = LevelSaveManager.LoadGameLevels("Levels-" + 7 + "x" + 7);
+        _Loaded5x5Levels = LevelSaveManager.LoadGameLevels("Levels-5x5");
+        _Loaded6x6Levels = LevelSaveManager.LoadGameLevels("Levels-6x6");
+        _Loaded7x7Levels = LevelSaveManager.LoadGameLevels("Levels-7x7");
         }
         else //If not the preload scene
         {

@@ -85,11 +85,10 @@ public class LevelSelect3DPanel : MonoBehaviour
             for (int j = 1; j <= _levelsPerRow; j++)
             {
                 int number = i * _levelsPerRow + j;
-                bool tutorialLock = number == 1 && _dimension == 5;
+                bool tutorialUnlocked = number == 1 && _dimension == 5;
                 // With no save data, only level 1 of the 5x5 board passes true. Otherwise the
-                // row's availability is used. The result is passed as SetupButton's unlocked
-                // argument.
-                bool locked = SaveData.Count == 0 ? tutorialLock : rowUnlocked;
+                // row's availability is used.
+                bool unlocked = SaveData.Count == 0 ? tutorialUnlocked : rowUnlocked;
                 // Alternates shades in a checkerboard: (i + j - 1) is odd on every other tile.
                 bool color = ((i + j - 1) % 2) != 0;
 
@@ -100,7 +99,7 @@ public class LevelSelect3DPanel : MonoBehaviour
                 go.name = number.ToString();
                 go.transform.localScale = new Vector3(0.1f, 0.1f, 0.3f);
                 LevelSelect3DButton script = go.GetComponent<LevelSelect3DButton>();
-                script.SetupButton(number, color, locked);
+                script.SetupButton(number, color, unlocked);
                 _LSButtons.Add(script);
             }
         }
@@ -118,8 +117,8 @@ public class LevelSelect3DPanel : MonoBehaviour
             for (int j = 1; j <= _levelsPerRow; j++)
             {
                 int number = i * _levelsPerRow + j;
-                bool tutorialLock = number == 1 && _dimension == 5;
-                bool locked = SaveData.Count == 0 ? tutorialLock : rowUnlocked;
+                bool tutorialUnlocked = number == 1 && _dimension == 5;
+                bool unlocked = SaveData.Count == 0 ? tutorialUnlocked : rowUnlocked;
                 bool color = ((i + j - 1) % 2) != 0;
 
                 GameObject go = Instantiate(prefabButton);
@@ -129,7 +128,7 @@ public class LevelSelect3DPanel : MonoBehaviour
                 go.name = number.ToString();
                 go.transform.localScale = new Vector3(0.1f, 0.1f, 0.3f);
 
-                go.GetComponent<LevelSelect3DButton>().SetupButton(number, color, locked);
+                go.GetComponent<LevelSelect3DButton>().SetupButton(number, color, unlocked);
                 go.GetComponent<LevelSelect3DButton>().AnimateButton();
             }
         }
@@ -143,8 +142,8 @@ public class LevelSelect3DPanel : MonoBehaviour
             for (int j = 1; j <= _levelsPerRow; j++)
             {
                 int number = i * _levelsPerRow + j;
-                bool tutorialLock = number == 1 && _dimension == 5;
-                bool locked = SaveData.Count == 0 ? tutorialLock : rowUnlocked;
+                bool tutorialUnlocked = number == 1 && _dimension == 5;
+                bool unlocked = SaveData.Count == 0 ? tutorialUnlocked : rowUnlocked;
                 bool color = ((i + j - 1) % 2) != 0;
 
                 GameObject go = Instantiate(prefabButton);
@@ -154,7 +153,7 @@ public class LevelSelect3DPanel : MonoBehaviour
                 go.name = number.ToString();
                 go.transform.localScale = new Vector3(0.1f, 0.1f, 0.3f);
 
-                go.GetComponent<LevelSelect3DButton>().SetupButton(number, color, locked);
+                go.GetComponent<LevelSelect3DButton>().SetupButton(number, color, unlocked);
                 go.GetComponent<LevelSelect3DButton>().AnimateButton();          
             }
             // Rows appear 0.1 s apart. All buttons in a row appear in the same frame.
@@ -170,8 +169,8 @@ public class LevelSelect3DPanel : MonoBehaviour
             for (int j = 1; j <= _levelsPerRow; j++)
             {
                 int number = i * _levelsPerRow + j;
-                bool tutorialLock = number == 1 && _dimension == 5;
-                bool locked = SaveData.Count == 0 ? tutorialLock : rowUnlocked;
+                bool tutorialUnlocked = number == 1 && _dimension == 5;
+                bool unlocked = SaveData.Count == 0 ? tutorialUnlocked : rowUnlocked;
                 bool color = ((i + j - 1) % 2) != 0;
 
                 // Always consumes the head of the pre-placed list, then removes it. The list needs
@@ -181,7 +180,7 @@ public class LevelSelect3DPanel : MonoBehaviour
                 go.transform.localRotation = Quaternion.Euler(8.5f, 0f, 0f);
                 go.name = number.ToString();
 
-                go.GetComponent<NewLevelSelectButton>().SetupButton(number, color, locked);
+                go.GetComponent<NewLevelSelectButton>().SetupButton(number, color, unlocked);
                 go.GetComponent<NewLevelSelectButton>().AnimateButton();
 
                 _LSButtonsInScene.RemoveAt(0);

@@ -44,11 +44,11 @@ public class NewLevelSelectPanel : MonoBehaviour
             for (int j = 1; j <= levelsPerRow; j++)
             {
                 int number = i * levelsPerRow + j;
-                bool tutorialLock = number == 1 && dimension == 5;
+                bool tutorialUnlocked = number == 1 && dimension == 5;
 
                 // With no save data only level 1 of the 5x5 set is open; otherwise the row's
                 // unlock state decides.
-                bool locked = SaveData.Count == 0 ? tutorialLock : rowUnlocked;
+                bool unlocked = SaveData.Count == 0 ? tutorialUnlocked : rowUnlocked;
                 // Colours alternate like a checkerboard across rows and columns.
                 bool color = (i + j - 1) % 2 != 0;
 
@@ -57,7 +57,7 @@ public class NewLevelSelectPanel : MonoBehaviour
                 GameObject go = LSButtonsInScene[0].gameObject;
                 go.GetComponent<RectTransform>().localPosition = positions[number - 1];
                 go.name = number.ToString();
-                go.GetComponent<NewLevelSelectButton>().SetupButton(number, color, locked);
+                go.GetComponent<NewLevelSelectButton>().SetupButton(number, color, unlocked);
                 go.GetComponent<NewLevelSelectButton>().AnimateButton();
                 LSButtonsInScene.RemoveAt(0);
             }

@@ -5,6 +5,6 @@ public class ResetDemoProgress : MonoBehaviour {
 	/// Clears completed levels and hearts in memory only; nothing here writes them to disk.
 	/// </summary>
 	public void Reset(){
-		SaveData.PlayersProgress.RESETDEMOPROGRESS ();
+		SaveData.PlayersProgress.ResetDemoProgress ();
 	}
 }

@@ -93,8 +93,8 @@ public class SaveData{
 		}
 	}
 	public static bool isCompleted(Level level){
-		foreach (CompletedLevel K in PlayersProgress.CompletedLevels) {
-			if (level.Dimension == K.Dimension && level.Id == K.Id) {
+		foreach (CompletedLevel completed in PlayersProgress.CompletedLevels) {
+			if (level.Dimension == completed.Dimension && level.Id == completed.Id) {
 				return true;
 			}
 		}
@@ -173,7 +173,7 @@ public class PlayerProgress{
 	public int heartsEarned;
 	public float heartsTimer;
 
-	public void RESETDEMOPROGRESS(){
+	public void ResetDemoProgress(){
 		CompletedLevels.Clear ();
 		HeartsEarned = 0;
 	}

@@ -91,7 +91,7 @@ public class Solvability : MonoBehaviour {
         // Undoes the slide that ended at this square, clearing it and the squares it crossed, back
         // to the previous stop; the first square is cleared on its own.
         if(moves.Count > 1)
-            REVERSETHRUSTERS(moves[moves.Count - 2], moves[moves.Count - 1]);
+            undoSlide(moves[moves.Count - 2], moves[moves.Count - 1]);
         else
         {
             source.GetComponent<SquareScript>().currentState = SquareScript.State.Clear;
@@ -289,7 +289,7 @@ public class Solvability : MonoBehaviour {
     /// Steps from b back towards a by list index, which assumes squareList is row-major. A move
     /// along x is one index per square; a move along y is CurrentDimension indices per square.
     /// </summary>
-    private void REVERSETHRUSTERS(GameObject a, GameObject b)
+    private void undoSlide(GameObject a, GameObject b)
     {
         // Clears b and each square between b and a; a itself stays filled.
         b.GetComponent<SquareScript>().currentState = SquareScript.State.Clear;
